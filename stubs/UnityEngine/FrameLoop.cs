@@ -16,7 +16,7 @@ namespace UnityEngine
         public const float FrameTime = 0.05f;
 
         // Game time since the scene started, in seconds.
-        public static float time { get; private set; }
+        static float time;
 
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
