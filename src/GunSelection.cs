@@ -12,7 +12,7 @@ public class GunSelection : MonoBehaviour
 	public GameObject[] rifle;
 	public GameObject[] sniper;
 	
-	private int indexForGun;
+	public static int indexForGun;
 	/// <summary>
 	/// Mode 1 browses pistol, 2 rifle, 3 sniper; any other value leaves every gun object as it was
 	/// and shows no stats.
@@ -553,7 +553,7 @@ public class GunSelection : MonoBehaviour
 			
 			if(indexForGun == 0){
 				AccuracyImage.fillAmount = 0.45f;
-				RateOfFire.fillAmount = 5f;
+				RateOfFire.fillAmount = 0.5f;
 				clipsize.fillAmount = 0.3f;
 				GunPrice.text = 1500 + string.Empty;
 			}

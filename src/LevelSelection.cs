@@ -408,6 +408,7 @@ public class LevelSelection : MonoBehaviour
         this.levelno = levelno;
 
         GunSelection.ModeSelected = levelno + 1;
+        GunSelection.indexForGun = 0;
 
         // GunSelection is built with new rather than taken from the scene, so only the getlevelNo
         // call on this instance passes the index along.

@@ -181,6 +181,14 @@ public class MenuTests
         Assert.True(Shown(scene, "gunselectionPanel"));
         Assert.False(Shown(scene, "levelSelectionPanel"));
         Assert.False(Shown(scene, "ModePanel"));
+
+        // Each mode opens on its first gun, whichever gun the last mode showed.
+        scene.Do("LevelSelection.backToModepaenl");
+        scene.Do("LevelSelection.ModeSelection 1");
+        scene.Do("GunSelection.GunSelectionButtons previous");
+        scene.Do("LevelSelection.backToModepaenl");
+        scene.Do("LevelSelection.ModeSelection 0");
+        Assert.True(Shown(scene, "pistol[0]"));
     }
 
     [Fact]
