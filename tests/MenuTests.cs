@@ -357,7 +357,9 @@ public class MenuTests
         Assert.False(Shown(scene, "gunselectionPanel"));
 
         scene.Do("LevelSelection.ModeSelection 1");
+        scene.Do("GunSelection.GunSelectionButtons Next");
         scene.Do("GunSelection.GunSelectionButtons backTomainmeu");
+        Assert.Equal(0, GunSelection.indexForGun);
         Assert.True(Shown(scene, "ModePanel"));
         Assert.True(Shown(scene, "levelSelectionPanel"));
         Assert.False(Shown(scene, "modes[1]"));
