@@ -39,7 +39,7 @@ public class MenuScene
         mainMenu.ExitPanel = exitPanel;
 
         levelSelection = levelSelectionPanel.AddComponent<LevelSelection>();
-        levelSelection.modes = Enumerable.Range(0, 3).Select(i => Make("modes[" + i + "]")).ToArray();
+        levelSelection.modes = Numbered("modes", 3);
         foreach (GameObject mode in levelSelection.modes)
         {
             mode.AddComponent<AnimationOff>().timer = 2;
@@ -54,9 +54,9 @@ public class MenuScene
         levelSelection.loadingImage = WithComponent<Image>("loadingImage");
 
         gunSelection = gunselectionPanel.AddComponent<GunSelection>();
-        gunSelection.pistol = Guns("pistol", 3);
-        gunSelection.rifle = Guns("rifle", 9);
-        gunSelection.sniper = Guns("sniper", 3);
+        gunSelection.pistol = Numbered("pistol", 3);
+        gunSelection.rifle = Numbered("rifle", 9);
+        gunSelection.sniper = Numbered("sniper", 3);
         gunSelection.MainMenu = mainMenuPanel;
         gunSelection.gunselectionPanel = gunselectionPanel;
         gunSelection.levelSelectionPanel = levelSelectionPanel;
@@ -193,5 +193,5 @@ public class MenuScene
 
     T WithComponent<T>(string name) where T : Component, new() => Make(name).AddComponent<T>();
 
-    GameObject[] Guns(string name, int count) => Enumerable.Range(0, count).Select(i => Make(name + "[" + i + "]")).ToArray();
+    GameObject[] Numbered(string name, int count) => Enumerable.Range(0, count).Select(i => Make(name + "[" + i + "]")).ToArray();
 }
