@@ -44,11 +44,9 @@ public class LevelSelection : MonoBehaviour
         gunSelection.SetActive(false);
 
         ModePanel.SetActive(true);
-        // The loop variable shadows the array field, so inside the loop the name refers to a
-        // single element.
-        foreach (GameObject modes in modes)
+        foreach (GameObject mode in modes)
         {
-            modes.SetActive(false);
+            mode.SetActive(false);
         }
 
         // Each block reads the unlock key "levelN" for button N. A missing key reads as 0, so that
@@ -400,9 +398,9 @@ public class LevelSelection : MonoBehaviour
         admob.Admob.Instance().removeBanner("Modes");
         admob.Admob.Instance().removeBanner("Levels");
 
-        foreach (GameObject modes in modes)
+        foreach (GameObject mode in modes)
         {
-            modes.SetActive(false);
+            mode.SetActive(false);
         }
         modes[levelno].SetActive(true);
         this.levelno = levelno;
@@ -451,9 +449,9 @@ public class LevelSelection : MonoBehaviour
         gunSelection.SetActive(false);
         leveselectionpanel.SetActive(false);
         ModePanel.SetActive(true);
-        foreach (GameObject modes in modes)
+        foreach (GameObject mode in modes)
         {
-            modes.SetActive(false);
+            mode.SetActive(false);
         }
         MainMenu.SetActive(true);
     }

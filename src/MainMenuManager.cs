@@ -27,9 +27,9 @@ public class MainMenuManager : MonoBehaviour
         ExitPanel.SetActive(false);
         Time.timeScale = 1.0f;
         mainmenuactive = true;
-        foreach (GameObject Panels in Panels)
+        foreach (GameObject Panel in Panels)
         {
-            Panels.SetActive(false);
+            Panel.SetActive(false);
         }
         Panels[0].SetActive(true);
         Time.timeScale = 1.0f;
