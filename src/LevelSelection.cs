@@ -410,8 +410,7 @@ public class LevelSelection : MonoBehaviour
 
         // GunSelection is built with new rather than taken from the scene, so only the getlevelNo
         // call on this instance passes the index along.
-        GunSelection gnSelct = new GunSelection();
-        gnSelct.getlevelNo(levelno);
+        new GunSelection().getlevelNo(levelno);
 
         gunSelection.SetActive(true);
 
