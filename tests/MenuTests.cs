@@ -7,8 +7,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md through the menu scene as the example builds it, then the
-// rules those jobs rest on.
+// What each menu screen does, through the menu scene as the example builds it, then the rules those
+// screens rest on.
 public class MenuTests
 {
     // Opens the menu scene on saved progress given as key=value pairs, and runs its first frame.
